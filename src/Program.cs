@@ -11,7 +11,7 @@ namespace TwitConsole
         {
             // Only CRLF pairs are stripped, so a file ending in a bare LF keeps it and the newline
             // lands inside the max_id query value.
-            var cursor = File.ReadAllText("cursor")
+            var cursor = (File.Exists("cursor") ? File.ReadAllText("cursor") : "")
                                 .Replace("\r\n","");
             var w = new OAuthTwitterWrapper.OAuthTwitterWrapper();
             w.SearchSettings.SearchFormat
@@ -23,7 +23,7 @@ namespace TwitConsole
         }
         static string GetMeta(string tweets)
         {
-            var max = Regex.Match(tweets, "\"max_id\":([0-9]*),");
+            var max = Regex.Match(tweets, "\"next_results\":\"\\?max_id=([0-9]*)");
             if (!max.Success)
             {
                 // When no max_id is found, the cursor file is overwritten with an empty string, so

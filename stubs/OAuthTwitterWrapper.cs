@@ -1,4 +1,4 @@
-// Stand-in for the OAuthTwitterWrapper package and Twitter's search, without OAuth.
+// Stand-in for the OAuthTwitterWrapper package and Twitter's search.
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace OAuthTwitterWrapper
     {
         public SearchSettings SearchSettings { get; } = new();
 
-        // Before '?': a file of tweets, one a line, newest first: id, a space, text.
+        // Before '?': a file of "id text" lines, newest first.
         public string GetSearch()
         {
             var parts = SearchSettings.SearchFormat.Split('?', 2);
@@ -30,7 +30,7 @@ namespace OAuthTwitterWrapper
             return JsonSerializer.Serialize(new
             {
                 statuses,
-                search_metadata = new { max_id = statuses.FirstOrDefault()?.id, count = statuses.Count }
+                search_metadata = new { next_results = statuses.Count > 0 ? $"?max_id={statuses[^1].id - 1}" : null }
             });
         }
     }
